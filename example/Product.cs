@@ -1,0 +1,6 @@
+namespace Example;
+
+public class Product
+{
+    public string Name { get; set; }
+}
