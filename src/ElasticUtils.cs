@@ -44,15 +44,15 @@ public class ElasticUtils
             connectionPool = new StaticConnectionPool(urls, true);
         }
 
-        var settings2 = new ConnectionSettings(connectionPool, new HttpConnection());
+        var connectionSettings = new ConnectionSettings(connectionPool, new HttpConnection());
 
-        return new ElasticClient(settings2);
+        return new ElasticClient(connectionSettings);
     }
 
     public static async Task TryConnectToES(ElasticClient elasticClient)
     {
-        var elasticSearchTask = await elasticClient.PingAsync();
-        if (!elasticSearchTask.IsValid)
+        var pingResponse = await elasticClient.PingAsync();
+        if (!pingResponse.IsValid)
         {
             throw new Exception("Cannot connect to the ES server .");
         }
