@@ -16,8 +16,8 @@ namespace GALREVAN.Framework.ElasticSearch
                 throw new Exception(searchResult.ToString());
             }
 
-            var numberOfRecords = (int)searchResult.Total;
-            var totalPages = (int)Math.Ceiling((float)numberOfRecords / paginationRequest.PageSize.Value);
+            var totalRecords = (int)searchResult.Total;
+            var totalPages = (int)Math.Ceiling((float)totalRecords / paginationRequest.PageSize.Value);
             var result = searchResult.Documents.ToList();
             
             return new Pagination<T>
@@ -27,7 +27,7 @@ namespace GALREVAN.Framework.ElasticSearch
                 NumberOfRecords = result.Count(),
                 PageSize = paginationRequest.PageSize.Value,
                 TotalPages = totalPages,
-                TotalRecords = numberOfRecords
+                TotalRecords = totalRecords
             };
         }
 
@@ -42,16 +42,16 @@ namespace GALREVAN.Framework.ElasticSearch
                 throw new Exception(searchResult.ToString());
             }
 
-            var numberOfRecords = (int)searchResult.Total;
-            var totalPages = (int)Math.Ceiling((float)numberOfRecords / paginationRequest.PageSize.Value);
+            var totalRecords = (int)searchResult.Total;
+            var totalPages = (int)Math.Ceiling((float)totalRecords / paginationRequest.PageSize.Value);
             
             return new SearchPagination<T>(searchResult)
             {
                 CurrentPage = paginationRequest.CurrentPage.Value,
-                NumberOfRecords = numberOfRecords,
+                NumberOfRecords = totalRecords,
                 PageSize = paginationRequest.PageSize.Value,
                 TotalPages = totalPages,
-                TotalRecords = numberOfRecords
+                TotalRecords = totalRecords
             }; 
         }
     }
